@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IBulletInteraction
+{
+	void Interact(BulletController bullet, IGridObject target);
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public static class NextLevelContainer {
+
+	public static string name;	
+
+}

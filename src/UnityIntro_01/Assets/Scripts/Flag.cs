@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Flag : GridObject, IGridObject
+{
+
+    void Start()
+    {
+        Initialize();
+    }
+
+    public Flag()
+    {
+        Tag = Tag.Win;
+    }
+}

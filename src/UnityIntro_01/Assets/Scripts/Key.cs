@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Key : GridObject, IGridObject
+{
+
+    void Start()
+    {
+        Initialize();
+    }
+
+    public Key()
+    {
+        Tag = Tag.None;
+    }
+}
