@@ -27,7 +27,7 @@ public class GameTests
     private static string Scene() => SceneManager.GetActiveScene().name;
 
     [Fact]
-    public void MenuPlaysMusicStartsALevelAndQuits()
+    public void MenuPlaysMusicAndStartsALevel()
     {
         Engine.Reset();
         Scenes.Register(new List<(string, string)> { ("T", "0 0 0 0\nP3") });
@@ -36,9 +36,6 @@ public class GameTests
         Do("Play T");
         Assert.Equal("T", Scene());
         Assert.Equal(new[] { "BackgroundMusic" }, Engine.Played);
-        Do("Escape", "Quit");
-        Assert.Equal("MainMenu", Scene());
-        Assert.True(Engine.QuitCalled);
     }
 
     [Fact]
@@ -178,13 +175,15 @@ public class GameTests
     }
 
     [Fact]
-    public void BackspaceRestartsAndEscapeLeaves()
+    public void BackspaceRestartsEscapeLeavesAndQuitEnds()
     {
         Assert.Equal(new[] { "..P>" }, Play("0 0 0 0\nP3..", "D"));
         Assert.Equal(new[] { "P>.." }, Do("Backspace"));
         Assert.Equal(new[] { "BackgroundMusic" }, Engine.Played);
         Do("Escape");
         Assert.Equal("MainMenu", Scene());
+        Do("Quit");
+        Assert.True(Engine.QuitCalled);
     }
 
     [Fact]
