@@ -30,8 +30,7 @@ namespace UnityEngine
         }
 
         // Runs one frame: Start for what has not started, Update for the rest, then a pending scene load.
-        // Returns whether a scene was loaded.
-        public static bool RunFrame()
+        public static void RunFrame()
         {
             foreach (Component c in Live().Where(c => !c.started).ToList())
             {
@@ -44,7 +43,7 @@ namespace UnityEngine
             }
             pressed.Clear();
             if (sceneToLoad == null)
-                return false;
+                return;
             string name = sceneToLoad;
             sceneToLoad = null;
             if (!scenes.TryGetValue(name, out Action build))
@@ -54,7 +53,6 @@ namespace UnityEngine
             activeScene = name;
             build();
             AwakeNew();
-            return true;
         }
 
         public static void Reset()
