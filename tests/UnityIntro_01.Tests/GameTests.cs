@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -115,6 +116,11 @@ public class GameTests
     public void KnockbackBulletPushesItsTargetUntilStopped()
     {
         Assert.Equal("P>....s^WW..", Play("0 0 0 1\nP3s0....W0..", "Q", "Space")[0]);
+        // The crate is knocked onto the sentry's bullet and breaks there.
+        Play("0 0 0 1\n....P0..\n..c0....\n........\n........\n........\n....S0..", "Q", "R", "A", "A", "S", "RightArrow");
+        Assert.True(Task.Run(() => Do("Space")).Wait(10000));
+        Assert.Equal(new[] { "CrateBreak" }, Engine.Played);
+        Assert.Equal("P>......", Host.Map()[1]);
     }
 
     [Fact]
@@ -187,16 +193,16 @@ public class GameTests
     }
 
     [Fact]
-    public void TickEventsRunByRankAndSkipOneDeregisteredDuringTheTick()
+    public void TickEventsRunByRankSkipOneDeregisteredAndStartOneRegisteredDuringTheTick()
     {
         TickEventEmitter emitter = new TickEventEmitter();
         List<string> log = new List<string>();
         TickEvent late = new TickEvent(() => log.Add("late"), 20);
         emitter.Register(new TickEvent(() => log.Add("last"), 30));
         emitter.Register(late);
-        emitter.Register(new TickEvent(() => { log.Add("first"); emitter.Deregister(late); }, 10));
+        emitter.Register(new TickEvent(() => { log.Add("first"); emitter.Deregister(late); emitter.Register(new TickEvent(() => log.Add("added"), 40)); }, 10));
         emitter.Invoke();
         emitter.Invoke();
-        Assert.Equal(new[] { "first", "last", "first", "last" }, log);
+        Assert.Equal(new[] { "first", "last", "first", "last", "added" }, log);
     }
 }

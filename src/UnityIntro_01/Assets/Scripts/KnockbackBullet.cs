@@ -7,6 +7,6 @@ public class KnockbackBullet : MonoBehaviour, IBulletInteraction
         bool r;
         do
             r = target.square.Push(bullet.direction, true);
-        while (r);
+        while (r && target.square.content.Contains(target));
     }
 }

@@ -53,7 +53,7 @@ public class TickEventEmitter
 
     public void Invoke()
     {
-        foreach(TickEvent te in OnTick)
+        foreach(TickEvent te in OnTick.ToArray())
         {
             if (!removeList.Contains(te))
                 te.Invoke();
