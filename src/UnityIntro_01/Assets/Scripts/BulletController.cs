@@ -62,12 +62,12 @@ public class BulletController : GridObject, IGridObject
         MoveToSquare(nextSq);
     }
 
-    public new bool Hittable(IGridObject target)
+    public bool Hittable(IGridObject target)
     {
         return (playerBullet && target as Player == null) || (!playerBullet && ((target.Tag & Tag.Enemy) == 0));
     }
 
-    public new void Hit(IGridObject target)
+    public void Hit(IGridObject target)
     {
         BulletInteraction.Interact(this, target);
         Remove();
