@@ -50,10 +50,10 @@ public class Player : GridObject, IGridObject
         Square nextSq = grid.squares[nx, ny];
         if(nextSq.IsSolid())
         {
-            IGridObject sq = nextSq.GetSolidObject();
-            if((sq.Tag & Tag.Openable) > 0 && KeyState)
+            IGridObject obj = nextSq.GetSolidObject();
+            if((obj.Tag & Tag.Openable) > 0 && KeyState)
             {
-                sq.OpenUp();
+                obj.OpenUp();
                 KeyState = false;
             } else if(!nextSq.Push(direction, false))
             {
