@@ -39,8 +39,7 @@ public class Square
         {
             if(obj is T)
             {
-                T result = (T)obj;
-                return result;
+                return (T)obj;
             }
         }
         return default(T);
